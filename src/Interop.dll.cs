@@ -50,6 +50,27 @@ namespace ElreZo {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         public virtual extern bool IsReadyToShutdown(
                     [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.BStr)] out string message);
+        
+        public virtual extern event ElreZo.ITallalorVoyEngLauncherEvents_OnEngineStateChangedEventHandler OnEngineStateChanged;
+    }
+
+    /// <summary>
+    ///TallalorVoyEngLauncher coclass interface: new activates TallalorVoyEngLauncherClass
+    ///</summary>
+    [System.Runtime.InteropServices.ComImport()]
+    [System.Runtime.InteropServices.Guid("3DE7C529-0CA2-409E-89D4-B4CC40E98C4C")]
+    [System.Runtime.InteropServices.CoClass(typeof(ElreZo.TallalorVoyEngLauncherClass))]
+    public interface TallalorVoyEngLauncher : ElreZo.ITallalorVoyEngLauncher, ElreZo.ITallalorVoyEngLauncherEvents_Event {
+    }
+
+    /// <summary>
+    ///TallalorVoyEngLauncherEvents event interface: names the event provider that the runtime
+    ///creates with the launcher as its container
+    ///</summary>
+    [System.Runtime.InteropServices.ComEventInterface(typeof(ElreZo.ITallalorVoyEngLauncherEvents), typeof(ElreZo.ITallalorVoyEngLauncherEvents_EventProvider))]
+    public interface ITallalorVoyEngLauncherEvents_Event {
+        
+        event ElreZo.ITallalorVoyEngLauncherEvents_OnEngineStateChangedEventHandler OnEngineStateChanged;
     }
 
     /// <summary>
