@@ -178,11 +178,11 @@ namespace ElreZo {
         /// Called by the COM source on each state change. Both arrays are passed by ref straight
         /// through, so whatever the handler assigns reaches the caller.
         /// </summary>
-        public void OnEngineStateChanged(ref System.Array a, ref System.Array b) {
+        public void OnEngineStateChanged(ref System.Array bstrEngNames, ref System.Array engineStates) {
             // A sink without a handler ignores the call instead of throwing back into the COM
             // caller.
             if ((this.m_OnEngineStateChangedDelegate != null)) {
-                this.m_OnEngineStateChangedDelegate(ref a, ref b);
+                this.m_OnEngineStateChangedDelegate(ref bstrEngNames, ref engineStates);
             }
         }
         
