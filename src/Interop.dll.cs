@@ -206,24 +206,8 @@ namespace ElreZo {
         
         private void Init() {
             System.Runtime.InteropServices.ComTypes.IConnectionPoint tmpConnectionPoint = null;
-            System.Guid tmpIID = new System.Guid(new byte[] {
-                        95,
-                        112,
-                        218,
-                        252,
-                        191,
-                        129,
-                        38,
-                        76,
-                        173,
-                        82,
-                        156,
-                        102,
-                        141,
-                        233,
-                        72,
-                        93});
-            // The IID built from the bytes above picks which outgoing interface's connection point
+            System.Guid tmpIID = typeof(ElreZo.ITallalorVoyEngLauncherEvents).GUID;
+            // The events interface's IID picks which outgoing interface's connection point
             // is asked for. Init runs only when m_ConnectionPoint is null.
             this.m_ConnectionPointContainer.FindConnectionPoint(ref tmpIID, out tmpConnectionPoint);
             this.m_ConnectionPoint = tmpConnectionPoint;
