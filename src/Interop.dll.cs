@@ -205,12 +205,10 @@ namespace ElreZo {
         private System.Runtime.InteropServices.ComTypes.IConnectionPoint m_ConnectionPoint;
         
         private void Init() {
-            System.Runtime.InteropServices.ComTypes.IConnectionPoint tmpConnectionPoint = null;
             System.Guid tmpIID = typeof(ElreZo.ITallalorVoyEngLauncherEvents).GUID;
             // The events interface's IID picks which outgoing interface's connection point
             // is asked for. Init runs only when m_ConnectionPoint is null.
-            this.m_ConnectionPointContainer.FindConnectionPoint(ref tmpIID, out tmpConnectionPoint);
-            this.m_ConnectionPoint = tmpConnectionPoint;
+            this.m_ConnectionPointContainer.FindConnectionPoint(ref tmpIID, out this.m_ConnectionPoint);
             // Init replaces the sink list with a new empty one, so it must run only when no sinks
             // are registered. The null check in add keeps that true.
             this.m_aEventSinkHelpers = new System.Collections.ArrayList();
