@@ -92,7 +92,7 @@ namespace ElreZo {
     ///</summary>
     [System.Runtime.InteropServices.ComImport()]
     [System.Runtime.InteropServices.Guid("3DE7C529-0CA2-409E-89D4-B4CC40E98C4C")]
-    [System.Runtime.InteropServices.TypeLibType(4288)]
+    [System.Runtime.InteropServices.TypeLibType(System.Runtime.InteropServices.TypeLibTypeFlags.FDispatchable | System.Runtime.InteropServices.TypeLibTypeFlags.FNonExtensible | System.Runtime.InteropServices.TypeLibTypeFlags.FDual)]
     public interface ITallalorVoyEngLauncher {
         
         /// <summary>
@@ -141,7 +141,7 @@ namespace ElreZo {
     [System.Runtime.InteropServices.ComImport()]
     [System.Runtime.InteropServices.Guid("FCDA705F-81BF-4C26-AD52-9C668DE9485D")]
     [System.Runtime.InteropServices.InterfaceType(System.Runtime.InteropServices.ComInterfaceType.InterfaceIsIDispatch)]
-    [System.Runtime.InteropServices.TypeLibType(4096)]
+    [System.Runtime.InteropServices.TypeLibType(System.Runtime.InteropServices.TypeLibTypeFlags.FDispatchable)]
     public interface ITallalorVoyEngLauncherEvents {
         
         /// <summary>
