@@ -17,7 +17,7 @@ namespace ElreZo {
         
         /// <summary>
         /// Detaches every sink by its cookie and releases the connection point, as remove does for
-        /// its last sink. It also serves at finalization, so it lets no exception out.
+        /// its last sink. Dispose calls it; it lets no exception out.
         /// </summary>
         public void Finalize() {
             System.Threading.Monitor.Enter(this);
